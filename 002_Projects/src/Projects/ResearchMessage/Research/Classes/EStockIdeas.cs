@@ -1,0 +1,12 @@
+namespace ResearchMessage.Research.Classes
+{
+    public enum EStockIdeas
+    {
+        Scripname,
+        Recommend,
+        RecomPrice,
+        RecomDate,
+        ExitPrice,
+        TargetPrice
+    }
+}

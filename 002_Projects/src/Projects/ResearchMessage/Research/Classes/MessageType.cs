@@ -1,0 +1,9 @@
+namespace ResearchMessage.Research.Classes
+{
+    public enum MessageType
+    {
+        UCLatestCalls,
+        UCLatestNews,
+        UCNewStockIdeas
+    }
+}

@@ -1,0 +1,7 @@
+namespace ResearchMessage.Research.Classes
+{
+    public enum eCalls
+    {
+        DATA = 3
+    }
+}

@@ -1,0 +1,10 @@
+namespace TTPopUp
+{
+    public enum eScreenPos
+    {
+        LeftTop,
+        LeftBottom,
+        RightTop,
+        RightBottom
+    }
+}
