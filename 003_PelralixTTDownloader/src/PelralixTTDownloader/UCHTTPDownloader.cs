@@ -154,14 +154,14 @@ namespace Pelralix.TTDownloader
                         if (idArry.Length >= 3)
                             suffix = idArry[2];
 
-                        string sourcePath = Application.StartupPath + "\\" + sfileName;
+                        string sourcePath = Path.Combine(Application.StartupPath, sfileName);
 
                         double totalSize = 0;
 
-                        if (!Directory.Exists(Application.StartupPath + "\\Temp"))
-                            Directory.CreateDirectory(Application.StartupPath + "\\Temp");
+                        if (!Directory.Exists(Path.Combine(Application.StartupPath, "Temp")))
+                            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Temp"));
 
-                        downloadFilePath = Application.StartupPath + "\\Temp\\" + sfileName;
+                        downloadFilePath = Path.Combine(Application.StartupPath, "Temp", sfileName);
 
                         if (!Directory.Exists(Path.GetDirectoryName(downloadFilePath)))
                             Directory.CreateDirectory(Path.GetDirectoryName(downloadFilePath));
@@ -186,7 +186,7 @@ namespace Pelralix.TTDownloader
                         catch (System.Net.WebException we)
                         {
                             RaiseOnLogData(we.StackTrace.ToString(), 0);
-                            string filePath = Application.StartupPath + "\\Temp\\" + idArry[1];
+                            string filePath = Path.Combine(Application.StartupPath, "Temp", idArry[1]);
                             if (File.Exists(filePath))
                             {
                                 strLocal.Close();
@@ -204,7 +204,7 @@ namespace Pelralix.TTDownloader
                         catch (Exception se)
                         {
                             RaiseOnLogData(se.StackTrace.ToString(), 0);
-                            string filePath = Application.StartupPath + "\\Temp\\" + idArry[1];
+                            string filePath = Path.Combine(Application.StartupPath, "Temp", idArry[1]);
                             if (File.Exists(filePath))
                             {
                                 strLocal.Close();
@@ -297,7 +297,7 @@ namespace Pelralix.TTDownloader
                         {
                             MethodInvoker minvoker = null; 
 
-                            sourcePath =  Application.StartupPath + "\\" + sfileName;
+                            sourcePath =  Path.Combine(Application.StartupPath, sfileName);
 
                             string directoryPath = Path.GetDirectoryName(downloadFilePath);
                             string fileName = directoryPath + Path.GetFileName(downloadFilePath);
@@ -492,7 +492,7 @@ namespace Pelralix.TTDownloader
 
                         if (we.Status == WebExceptionStatus.ProtocolError)
                         {
-                            string filePath = Application.StartupPath + "\\Temp\\" + idArry[1];
+                            string filePath = Path.Combine(Application.StartupPath, "Temp", idArry[1]);
                             if (File.Exists(filePath))
                             {
                                 strLocal.Close();
@@ -530,8 +530,8 @@ namespace Pelralix.TTDownloader
             if (isRestart)
                 return;
 
-            if (File.Exists(Application.StartupPath + "//Filelist.txt"))
-                File.Delete(Application.StartupPath + "//Filelist.txt");
+            if (File.Exists("FileList.txt"))
+                File.Delete("FileList.txt");
 
             this.BeginInvoke(new MethodInvoker(() =>
             {
@@ -574,11 +574,10 @@ namespace Pelralix.TTDownloader
                 }
                 else if (downloaderThread.ThreadState == System.Threading.ThreadState.Running)
                 {
-                    IAsyncResult iar = this.BeginInvoke(new MethodInvoker(() =>
+                    this.Invoke(new MethodInvoker(() =>
                     {
                         downloaderThread.Abort();
                     }));
-                    this.EndInvoke(iar);
 
                     //Create thread again to download the remained files
                     downloaderThread = new Thread(new ThreadStart(StremDownload));
@@ -756,7 +755,7 @@ namespace Pelralix.TTDownloader
                     if (inpuParam.Length >= 3)
                         suffix = inpuParam[2];
 
-                    string sourcePath = Application.StartupPath + "\\" + sfileName;
+                    string sourcePath = Path.Combine(Application.StartupPath, sfileName);
                     double remoteFilesize = 0;
 
                     try
@@ -799,12 +798,12 @@ namespace Pelralix.TTDownloader
                         {
                             addField[2] = "Done";
                         }
-                        else if (File.Exists(Application.StartupPath + "\\Temp\\" + sfileName))
+                        else if (File.Exists(Path.Combine(Application.StartupPath, "Temp", sfileName)))
                         {
-                            downloadingTempFile = new FileInfo(Application.StartupPath + "\\Temp\\" + sfileName);
+                            downloadingTempFile = new FileInfo(Path.Combine(Application.StartupPath, "Temp", sfileName));
                             if (downloadingTempFile.LastWriteTime < webResponse.LastModified)
                             {
-                                File.Delete(Application.StartupPath + "\\Temp\\" + sfileName);
+                                File.Delete(Path.Combine(Application.StartupPath, "Temp", sfileName));
                                 addField[2] = "0";
                             }
                             else if ((downloadingTempFile.LastWriteTime == webResponse.LastModified) &&
@@ -821,7 +820,7 @@ namespace Pelralix.TTDownloader
                                 if (File.Exists(targetName_BK + "//" + targetName_BKName))
                                     File.Move(tempFilePath_Bk, targetName_BK + "//bak" + targetName_BKName);
 
-                                File.Move(Application.StartupPath + "\\Temp\\" + sfileName, tempFilePath_Bk);
+                                File.Move(Path.Combine(Application.StartupPath, "Temp", sfileName), tempFilePath_Bk);
                                 addField[2] = "Done";
                             }
                             else if(downloadingTempFile.Length > 0)
