@@ -166,6 +166,11 @@ namespace TTPopUp
                 PopupRef.lblPrice.Text = price;
                 PopupRef.lblPriceInRs.Text = "At. "+price;
                 PopupRef.ReseizePanel();
+                PopupRef.Height = panel1.Height + lblMSG.Height + 10;
+                if (PopupRef.Height < 80)
+                {
+                    PopupRef.Height = 80;
+                }
                 switch (screenPos)
                 {
                     case eScreenPos.LeftTop:
@@ -179,13 +184,13 @@ namespace TTPopUp
                         break;
 
                     case eScreenPos.RightTop:
-                        x = 0;
-                        y = s.Left - PopupRef.Width;
+                        x = s.Width-PopupRef.Width-2;
+                        y = 0;
                         break;
 
                     case eScreenPos.RightBottom:
                         x = s.Width-PopupRef.Width-2;
-                        y = (s.Height);
+                        y = s.Height - PopupRef.Height;
                         break;
 
 
@@ -197,11 +202,6 @@ namespace TTPopUp
                 PopupRef.lblBuySell.Left = middlepanel1 - (PopupRef.lblBuySell.Width / 2);
                 PopupRef.lblTime.Left = middlepanel1 - (PopupRef.lblTime.Width / 2);
                 PopupRef.lblScrip.Left = middlepanel1-(PopupRef.lblScrip.Width/2);
-                PopupRef.Height = panel1.Height + lblMSG.Height + 10;
-                if (PopupRef.Height < 80)
-                {
-                    PopupRef.Height = 80;
-                }
 
                 PopupRef.Visible = true;
                 PopupRef.StartFlash();
