@@ -99,11 +99,19 @@ namespace TradeTiger.Tests
         public void AutoDownloadStartsWhileTheListingThreadStillRuns()
         {
             server.Files["tt_new.txt"] = Encoding.ASCII.GetBytes("server tt_new.txt");
-            // The host is still busy with the listing's last log when the auto download starts.
+            // The host is still busy with the listing's last log when the auto download starts and aborts the listing
+            // thread; the abort is reset, as Mono on arm64 can crash when an aborted thread exits.
             onLog = description =>
             {
                 Stopwatch busy = Stopwatch.StartNew();
-                while (description == "UpdateFileList() - End" && busy.ElapsedMilliseconds < 2000) { }
+                try
+                {
+                    while (description == "UpdateFileList() - End" && busy.ElapsedMilliseconds < 2000) { }
+                }
+                catch (ThreadAbortException)
+                {
+                    Thread.ResetAbort();
+                }
             };
 
             ListFiles(server.Url + "tt_new.txt|tt_new.txt|||1|");
