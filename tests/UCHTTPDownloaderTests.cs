@@ -40,7 +40,7 @@ namespace TradeTiger.Tests
         void ListFiles(params string[] lines)
         {
             server.AddList(lines);
-            host = new UiHost(form =>
+            host = new UiHost(() =>
             {
                 UCHTTPDownloader.UCHTTPDownloaderRef = null; // the terminal's one downloader is this test's
                 downloader = new UCHTTPDownloader();

@@ -19,7 +19,7 @@ namespace TradeTiger.Tests
 
         public UCPopUpTests()
         {
-            host = new UiHost(form => popUp = new UCPopUp());
+            host = new UiHost(() => popUp = new UCPopUp());
         }
 
         // A research message reaches the screen as the terminal shows it.

@@ -16,13 +16,13 @@ namespace TradeTiger.Tests
         public readonly ManualResetEvent Ended = new ManualResetEvent(false);
         readonly Thread ui;
 
-        public UiHost(Func<Form, Control> create)
+        public UiHost(Func<Control> create)
         {
             ManualResetEvent ready = new ManualResetEvent(false);
             ui = new Thread(() =>
             {
                 Form = new Form();
-                Form.Controls.Add(create(Form));
+                Form.Controls.Add(create());
                 Form.Show();
                 ready.Set();
                 Application.ThreadException += (sender, e) => Console.WriteLine(e.Exception.Message);
