@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -23,10 +24,10 @@ namespace TradeTiger.Tests
         }
 
         // A research message reaches the screen as the terminal shows it.
-        frmPopUp Show(eScreenPos corner)
+        frmPopUp Show(eScreenPos corner, int interval = 5000)
         {
             host.Do(() => popUp.Show(host.Form, (byte)message.MsgType, message.Msg, message.Title, message.ScripName, message.Time,
-                message.Price, message.BuySell, message.InData, corner, 5000));
+                message.Price, message.BuySell, message.InData, corner, interval));
             frmPopUp shown = null;
             UiHost.WaitFor(() => (shown = host.Call(() => Application.OpenForms.OfType<frmPopUp>().FirstOrDefault(f => f.Visible))) != null, "the popup");
             return shown;
@@ -71,6 +72,15 @@ namespace TradeTiger.Tests
             frmPopUp popup = Show(eScreenPos.LeftTop);
             host.Click(popup.Controls.Find("picClose", true)[0]);
             Assert.True(host.Call(() => popup.IsDisposed));
+        }
+
+        [Fact]
+        public void ThePopupClosesItselfAfterTheGivenInterval()
+        {
+            frmPopUp popup = Show(eScreenPos.RightTop, 1000);
+            Stopwatch watch = Stopwatch.StartNew();
+            UiHost.WaitFor(() => host.Call(() => popup.IsDisposed), "the popup to close");
+            Assert.InRange(watch.ElapsedMilliseconds, 500, 5000);
         }
 
         public void Dispose()

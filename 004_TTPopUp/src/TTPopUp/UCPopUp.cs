@@ -205,6 +205,10 @@ namespace TTPopUp
 
                 PopupRef.Visible = true;
                 PopupRef.StartFlash();
+                System.Windows.Forms.Timer timerClose = new System.Windows.Forms.Timer();
+                timerClose.Interval = Interval;
+                timerClose.Tick += delegate { timerClose.Dispose(); PopupRef.Close(); };
+                timerClose.Start();
                 return;
             }));
         }
