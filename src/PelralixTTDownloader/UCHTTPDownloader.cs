@@ -174,7 +174,7 @@ namespace Pelralix.TTDownloader
                         webRequest = (HttpWebRequest)WebRequest.Create(fileurl);
 
                         //Set starting poisttion in  the webRequest for downloading the rest of the file.
-                        webRequest.AddRange((int)strLocal.Length);
+                        webRequest.AddRange(strLocal.Length);
 
                         //Http authendication support
                         webRequest.Credentials = CredentialCache.DefaultCredentials;

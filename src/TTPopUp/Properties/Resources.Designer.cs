@@ -19,8 +19,7 @@ namespace TTPopUp.Properties {
         internal static ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    ResourceManager temp0 = new ResourceManager("TTPopUp.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp0;
+                    resourceMan = new ResourceManager("TTPopUp.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }
