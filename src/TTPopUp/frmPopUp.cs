@@ -193,7 +193,7 @@ namespace TTPopUp
 
         #endregion
 
-        #region Metods
+        #region Methods
 
         /// <summary>
         /// Fits the message panel to the width of the message text.
